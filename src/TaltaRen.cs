@@ -79,6 +79,6 @@ public class TaltaRen : BaseUnityPlugin
     {
         // Harmony is only created once the patch is applied, so it is null when Awake returned
         // early.
-        if(harmony!=null) harmony.UnpatchSelf();
+        if(harmony!=null) harmony.UnpatchAll(harmony.Id);
     }
 }
